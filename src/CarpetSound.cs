@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class CarpetSound : MonoBehaviour
+{
+	public virtual void OnTriggerEnter(Collider collider)
+	{
+		// Tells the Player-tagged object's footsteps to switch to carpet. Leaving sets wood, not
+		// whatever surface came before.
+		GameObject gameObject = GameObject.FindWithTag("Player");
+		if (collider.tag == "Player" && (bool)gameObject)
+		{
+			gameObject.SendMessage("Carpet");
+			Debug.Log("carpet!!!");
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider collider)
+	{
+		GameObject gameObject = GameObject.FindWithTag("Player");
+		if (collider.tag == "Player" && (bool)gameObject)
+		{
+			gameObject.SendMessage("Wood");
+		}
+	}
+}

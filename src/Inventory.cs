@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class Inventory : MonoBehaviour
+{
+	/// <summary>
+	/// Door reads this when a locked door is clicked, and true unlocks it.
+	/// </summary>
+	public bool gotKey;
+
+	public virtual void Update()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ScrollLocked : MonoBehaviour
+{
+public Scroll Gui;
+
+public void OnMouseDown () {
+// Only shows the cellar note while the door's lock flag is set.
+if (GetComponent<am>().isLocked == true)
+Gui.StartCoroutine(Gui.Cellar());
+}
+}

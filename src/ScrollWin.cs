@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ScrollWin : MonoBehaviour
+{
+public Scroll Gui;
+
+public void OnMouseDown () {
+// Runs on the Scroll object, so the coroutine is not tied to this one.
+Gui.StartCoroutine(Gui.Win());
+}
+}
