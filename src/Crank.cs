@@ -15,6 +15,15 @@ public void Update () {
 
 }
 
+// The player drags the crank with the mouse; Motor reads isDragged.
+public void OnMouseDown () {
+isDragged = true;
+}
+
+public void OnMouseUp () {
+isDragged = false;
+}
+
 /// <summary>
 /// Runs after the joint has moved the crank, so the X is put back every frame.
 /// </summary>

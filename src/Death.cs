@@ -14,7 +14,7 @@ if (collider.tag == "Enemy" && canDie == true)
 	playerCamera.AddComponent("Rigidbody");
 	playerCamera.AddComponent("SphereCollider");
 	playerCamera.rigidbody.AddTorque (Vector3.right * 3);
-	playerCamera.GetComponent<DeathFadeOut>().DeathFade();
+	playerCamera.GetComponent<DeathFadeOut>().StartCoroutine(playerCamera.GetComponent<DeathFadeOut>().DeathFade());
 	// Detached so the disable below doesn't hide the falling camera.
 	playerCamera.transform.parent = null;
 	Debug.Log("Player Died");

@@ -40,11 +40,11 @@ public class FPSWalker : MonoBehaviour
 		{
 			// Sets ReticleType by string. ReticleChanger shows the reticle whose GetName matches
 			// it.
-			RuntimeServices.SetProperty(GetComponent("Reticle Changer"), "ReticleType", "Default");
+			RuntimeServices.SetProperty(GetComponent("ReticleChanger"), "ReticleType", "Default");
 		}
 		if (Input.GetKey(KeyCode.Alpha2) || Input.GetKey(KeyCode.Keypad2))
 		{
-			RuntimeServices.SetProperty(GetComponent("Reticle Changer"), "ReticleType", "Tank");
+			RuntimeServices.SetProperty(GetComponent("ReticleChanger"), "ReticleType", "Tank");
 		}
 		// Input steers only while grounded. In the air the last horizontal velocity carries on.
 		if (grounded)
@@ -103,7 +103,7 @@ public class FPSWalker : MonoBehaviour
 		UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[2]
 		{
 			new Rect(10, 24, 200, 20),
-			RuntimeServices.InvokeBinaryOperator("op_Addition", "Reticle Type: ", UnityRuntimeServices.GetProperty(GetComponent("Reticle Changer"), "ReticleType"))
+			RuntimeServices.InvokeBinaryOperator("op_Addition", "Reticle Type: ", UnityRuntimeServices.GetProperty(GetComponent("ReticleChanger"), "ReticleType"))
 		}, typeof(MonoBehaviour));
 		if (GUI.Button(new Rect(10, 44, 150, 20), "Toggle Fullscreen"))
 		{

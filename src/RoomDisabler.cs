@@ -5,7 +5,7 @@ public class RoomDisabler : MonoBehaviour
 	public GameObject[] roomsPZ;
 	public GameObject[] roomsNZ;
 	public Transform player;
-	public am door;
+	public Door door;
 
 	public void OnTriggerExit (Collider collider) {
 		if(collider.tag == "Player") {

@@ -6,7 +6,7 @@ public Scroll Gui;
 
 public void OnMouseDown () {
 // Only shows the cellar note while the door's lock flag is set.
-if (GetComponent<am>().isLocked == true)
+if (GetComponent<Door>().isLocked == true)
 Gui.StartCoroutine(Gui.Cellar());
 }
 }

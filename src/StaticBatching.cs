@@ -2,8 +2,7 @@ using UnityEngine;
 
 public class StaticBatching : MonoBehaviour
 {
-public void Main () {
-// Called as Main, which Unity does not run as an event in C#.
+public void Start () {
 StaticBatchingUtility.Combine(gameObject);
 }
 }
