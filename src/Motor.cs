@@ -102,8 +102,8 @@ public IEnumerator AddVelocity ()
 		hingeJoint.motor = rampMotor;
 		// At 0.2 per second the ramp from startForce to endForce takes about 5 s.
 		t += Time.deltaTime * 0.2f;
-		// A stall makes the ramp end after this step.
-		if(hingeJoint.velocity < chokeVelocity) t = 1.0f;
+		// A stall ends the ramp here.
+		if(hingeJoint.velocity < chokeVelocity) yield break;
 		yield return null;
 		}
 }
