@@ -221,12 +221,13 @@ public class HouseTests : SceneTest
 	public void Clicked_prop_plays_its_hit_sound_and_is_pushed_along_z()
 	{
 		GameObject crate = Make("Crate");
-		crate.AddComponent<AudioSource>();
+		AudioSource audio = crate.AddComponent<AudioSource>();
 		crate.AddComponent<Rigidbody>();
 		crate.AddComponent<AddForce>().hitSound = Clip("hit");
 		crate.SendMessage("OnMouseDown");
 		Engine.Step();
-		Assert.Equal("hit", crate.GetComponent<AudioSource>().clip.name);
+		Assert.Equal("hit", audio.clip.name);
+		Assert.True(audio.isPlaying);
 		Assert.True(crate.transform.position.z < 0);
 		Assert.Equal(0, crate.transform.position.x);
 	}

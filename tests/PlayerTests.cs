@@ -173,6 +173,11 @@ public class PlayerTests : SceneTest
 		Collider collider = audio.GetComponent<Collider>();
 		Engine.Run(0.5f);
 		Assert.Null(audio.clip);
+		audio.transform.position = new Vector3(0, 5, 0);
+		Engine.Run(0.5f);
+		Assert.True(audio.transform.position.y > 2);
+		Assert.Null(audio.clip);
+		Engine.Run(0.5f);
 		Input.SetAxis("Vertical", 1);
 		Engine.Run(0.1f);
 		Assert.Equal("gravel", audio.clip.name);
@@ -245,7 +250,7 @@ public class PlayerTests : SceneTest
 		Make("FPS").AddComponent<FPS>();
 		Engine.Step();
 		Assert.Contains("Label: 0.00", GUI.drawn);
-		Engine.Run(1.1f);
+		Engine.Run(2.1f);
 		Assert.InRange(float.Parse(GUI.drawn.Single().Substring("Label: ".Length)), 49, 52);
 	}
 }
