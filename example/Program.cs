@@ -57,7 +57,8 @@ key.AddComponent<Key>();
 void Report(string what)
 {
 	Console.WriteLine("[" + Time.time.ToString("f2") + "s] " + what + ": player at " + player.transform.position
-		+ ", door yaw " + cellar.transform.eulerAngles.y.ToString("f1") + ", drawn " + string.Join(" | ", GUI.drawn));
+		+ ", door yaw " + cellar.transform.eulerAngles.y.ToString("f1") + ", note " + (scroll.active ? scroll.guiTexture.texture.name : "closed")
+		+ ", crosshair " + (crosshair.active ? "shown" : "hidden"));
 }
 
 Engine.Step();
@@ -68,7 +69,7 @@ Input.SetAxis("Vertical", 0);
 Report("walked forward for a second");
 cellar.SendMessage("OnMouseDown");
 Engine.Run(1);
-Report("clicked the locked door, " + door.audio.clip.name);
+Report("clicked the locked door: " + door.audio.clip.name);
 Input.SetMouseButton(0, true);
 Engine.Step();
 Input.SetMouseButton(0, false);
@@ -79,4 +80,4 @@ Engine.Step();
 Report("took the key, key left in the level: " + (GameObject.Find("Key") != null));
 cellar.SendMessage("OnMouseDown");
 Engine.Run(1.5f);
-Report("clicked the door with the key, " + door.audio.clip.name);
+Report("clicked the door with the key: " + door.audio.clip.name);
