@@ -15,29 +15,28 @@ public class iTween : MonoBehaviour
 	// Turns the euler angles named "x", "y" or "z" to the given degrees the shortest way; the others stay.
 	public static void RotateTo(GameObject target, Hashtable args)
 	{
-		iTween tween = Add(target, args, false);
-		for (int i = 0; i < 3; i++)
-			if (args.ContainsKey("xyz".Substring(i, 1)))
-				tween.turn[i] = Mathf.DeltaAngle(tween.from[i], System.Convert.ToSingle(args["xyz".Substring(i, 1)]));
+		Add(target, args, false);
 	}
 
 	// Shakes about the named axes by up to the given degrees, fading over time, then puts the rotation back.
 	public static void ShakeRotation(GameObject target, Hashtable args)
 	{
-		iTween tween = Add(target, args, true);
-		for (int i = 0; i < 3; i++)
-			if (args.ContainsKey("xyz".Substring(i, 1)))
-				tween.turn[i] = System.Convert.ToSingle(args["xyz".Substring(i, 1)]);
+		Add(target, args, true);
 	}
 
-	static iTween Add(GameObject target, Hashtable args, bool shake)
+	static void Add(GameObject target, Hashtable args, bool shake)
 	{
 		iTween tween = target.AddComponent<iTween>();
 		tween.shake = shake;
 		tween.time = args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1;
 		tween.start = target.transform.rotation;
 		tween.from = target.transform.eulerAngles;
-		return tween;
+		for (int i = 0; i < 3; i++)
+		{
+			string axis = "xyz".Substring(i, 1);
+			if (args.ContainsKey(axis))
+				tween.turn[i] = shake ? System.Convert.ToSingle(args[axis]) : Mathf.DeltaAngle(tween.from[i], System.Convert.ToSingle(args[axis]));
+		}
 	}
 
 	public void Update()

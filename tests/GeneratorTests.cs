@@ -69,6 +69,7 @@ public class GeneratorTests : SceneTest
 	public void Engine_clip_plays_once_each_time_the_motor_comes_over_the_top()
 	{
 		Generator();
+		motor.startable = false;
 		motor.hingeJoint.velocity = 360;
 		int plays = 0;
 		bool playing = false;
