@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -71,16 +70,7 @@ public class GeneratorTests : SceneTest
 		Generator();
 		motor.startable = false;
 		motor.hingeJoint.velocity = 360;
-		int plays = 0;
-		bool playing = false;
-		for (int i = 0; i < 150; i++)
-		{
-			Engine.Step();
-			if (motor.audio.isPlaying && !playing)
-				plays++;
-			playing = motor.audio.isPlaying;
-		}
-		Assert.Equal(4, plays);
+		Assert.Equal(4, Starts(motor.audio, 150).Count);
 		Assert.InRange(motor.audio.pitch, 0.44f, 0.54f);
 	}
 

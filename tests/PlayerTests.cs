@@ -219,15 +219,7 @@ public class PlayerTests : SceneTest
 	{
 		AudioSource audio = Stepper();
 		Input.SetAxis("Vertical", axis);
-		List<float> starts = new List<float>();
-		bool playing = false;
-		for (int i = 0; i < 120; i++)
-		{
-			Engine.Step();
-			if (audio.isPlaying && !playing)
-				starts.Add(Time.time);
-			playing = audio.isPlaying;
-		}
+		List<float> starts = Starts(audio, 120);
 		Assert.InRange(starts[2] - starts[1], gap - 0.03f, gap + 0.03f);
 	}
 

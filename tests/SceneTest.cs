@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -65,6 +66,21 @@ public abstract class SceneTest
 	protected static void Turned(float yaw, Component c)
 	{
 		Assert.InRange(((c.transform.eulerAngles.y - yaw) % 360 + 540) % 360 - 180, -0.5f, 0.5f);
+	}
+
+	// The times at which the source starts playing over that many frames.
+	protected static List<float> Starts(AudioSource audio, int frames)
+	{
+		List<float> starts = new List<float>();
+		bool playing = false;
+		for (int i = 0; i < frames; i++)
+		{
+			Engine.Step();
+			if (audio.isPlaying && !playing)
+				starts.Add(Time.time);
+			playing = audio.isPlaying;
+		}
+		return starts;
 	}
 
 	protected static void Click()
