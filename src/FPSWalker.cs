@@ -19,6 +19,8 @@ public class FPSWalker : MonoBehaviour
 
 	private float controllerHeight;
 
+	private bool ducking;
+
 	public FPSWalker()
 	{
 		speed = 6f;
@@ -80,7 +82,7 @@ public class FPSWalker : MonoBehaviour
 		{
 			controller.height = controllerHeight;
 		}
-		if (Input.GetButtonUp("Fire3"))
+		if (ducking && !Input.GetButton("Fire3"))
 		{
 			// On release, the standing height is added as upward speed for this step and gravity
 			// is skipped.
@@ -92,6 +94,7 @@ public class FPSWalker : MonoBehaviour
 			// while airborne.
 			moveDirection.y = moveDirection.y - gravity * Time.deltaTime;
 		}
+		ducking = Input.GetButton("Fire3");
 		CollisionFlags flags = controller.Move(moveDirection * Time.deltaTime);
 		// grounded comes from this move's collision and takes effect on the next FixedUpdate.
 		grounded = (flags & CollisionFlags.Below) != 0;
