@@ -19,8 +19,6 @@ public class FPSWalker : MonoBehaviour
 
 	private float controllerHeight;
 
-	private bool ducking;
-
 	public FPSWalker()
 	{
 		speed = 6f;
@@ -69,6 +67,7 @@ public class FPSWalker : MonoBehaviour
 				moveDirection.y = jumpSpeed;
 			}
 		}
+		bool ducking = controller.height != controllerHeight;
 		if (Input.GetButton("Fire3"))
 		{
 			// Halves only from full height, so holding Fire3 never keeps shrinking the controller.
@@ -94,7 +93,6 @@ public class FPSWalker : MonoBehaviour
 			// while airborne.
 			moveDirection.y = moveDirection.y - gravity * Time.deltaTime;
 		}
-		ducking = Input.GetButton("Fire3");
 		CollisionFlags flags = controller.Move(moveDirection * Time.deltaTime);
 		// grounded comes from this move's collision and takes effect on the next FixedUpdate.
 		grounded = (flags & CollisionFlags.Below) != 0;
