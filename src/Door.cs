@@ -85,7 +85,7 @@ public class Door : MonoBehaviour
 		float playerSide = transform.InverseTransformPoint(player.position).z;
 		Debug.Log(playerSide);
 		float angle = high;
-		if (!openOutwards && !(playerSide >= 0))
+		if (!openOutwards && playerSide < 0)
 		{
 			angle = -angle;
 		}
@@ -94,13 +94,12 @@ public class Door : MonoBehaviour
 		audio.clip = openSound;
 		audio.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
 		audio.Play();
-		GameObject doorObject = gameObject;
 		Hash hash = new Hash();
 		// axis is used as the iTween rotation key, so it must name x, y or z.
 		hash.Add(axis, angle);
 		hash.Add("time", time);
 		hash.Add("easetype", easeType);
-		iTween.RotateTo(doorObject, hash);
+		iTween.RotateTo(gameObject, hash);
 		toggle = 0;
 	}
 
@@ -112,12 +111,11 @@ public class Door : MonoBehaviour
 			audio.clip = closeSound;
 			audio.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
 			audio.Play();
-			GameObject doorObject = gameObject;
 			Hash hash = new Hash();
 			hash.Add(axis, low);
 			hash.Add("time", closeTime);
 			hash.Add("easetype", closeEaseType);
-			iTween.RotateTo(doorObject, hash);
+			iTween.RotateTo(gameObject, hash);
 			toggle = 1;
 		}
 	}
@@ -127,11 +125,10 @@ public class Door : MonoBehaviour
 		audio.clip = lockedSound;
 		audio.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
 		audio.Play();
-		GameObject doorObject = gameObject;
 		Hash hash = new Hash();
 		// The door always shakes about y for one second, whatever axis is set.
 		hash.Add("y", 1f);
 		hash.Add("time", 1f);
-		iTween.ShakeRotation(doorObject, hash);
+		iTween.ShakeRotation(gameObject, hash);
 	}
 }

@@ -36,9 +36,9 @@ public class HeadBobber : MonoBehaviour
 			waveslice = Mathf.Sin(timer);
 			timer += bobbingSpeed;
 			// Wraps the phase at 2π, where the sine repeats, so the timer stays small.
-			if (!(timer <= 6.2831855f))
+			if (timer > 2 * Mathf.PI)
 			{
-				timer -= 6.2831855f;
+				timer -= 2 * Mathf.PI;
 			}
 		}
 		if (waveslice != 0)
@@ -49,16 +49,14 @@ public class HeadBobber : MonoBehaviour
 			// example 0.2 * 0.5 = 0.1 at half input.
 			totalAxes = Mathf.Clamp(totalAxes, 0f, 1f);
 			translateChange = totalAxes * translateChange;
-			float newY = midpoint + translateChange;
 			Vector3 localPosition = transform.localPosition;
-			localPosition.y = newY;
+			localPosition.y = midpoint + translateChange;
 			transform.localPosition = localPosition;
 		}
 		else
 		{
-			float y = midpoint;
 			Vector3 localPosition = transform.localPosition;
-			localPosition.y = y;
+			localPosition.y = midpoint;
 			transform.localPosition = localPosition;
 		}
 	}
