@@ -35,9 +35,8 @@ public void FixedUpdate ()
 
 if(crank.GetComponent<Crank>().isDragged !=  true)
 {
-float rev = targetRev;
 JointMotor aiMotor = hingeJoint.motor;
-aiMotor.targetVelocity = rev;
+aiMotor.targetVelocity = targetRev;
 hingeJoint.motor = aiMotor;
 
 //starten
@@ -51,18 +50,16 @@ StartCoroutine(AddVelocity());
 if (hingeJoint.velocity < chokeVelocity)
 {
 //ausschalten
-int myForce = 0;
 JointMotor chokeMotor = hingeJoint.motor;
-chokeMotor.force = myForce;
+chokeMotor.force = 0;
 hingeJoint.motor = chokeMotor;
 isRunning = false;
 }
 //winde
 if (isRunning != true)
 {
-int myForceAgain = 0;
 JointMotor idleMotor = hingeJoint.motor;
-idleMotor.force = myForceAgain;
+idleMotor.force = 0;
 hingeJoint.motor = idleMotor;
 isRunning = false;
 }
@@ -76,9 +73,8 @@ float revPlayer = crank.hingeJoint.velocity * revMultiplier;
 JointMotor playerMotor = hingeJoint.motor;
 playerMotor.targetVelocity = revPlayer;
 hingeJoint.motor = playerMotor;
-int myMultiplier = 10000;
 playerMotor = hingeJoint.motor;
-playerMotor.force = myMultiplier;
+playerMotor.force = 10000;
 hingeJoint.motor = playerMotor;
 }
 
@@ -96,9 +92,9 @@ public IEnumerator AddVelocity ()
 	float t = 0.0f;
 	while(t <= 1.0f)
 		{
-		float startForceVolume = Mathf.Lerp(startForce, endForce, t);
+		float rampForce = Mathf.Lerp(startForce, endForce, t);
 		JointMotor rampMotor = hingeJoint.motor;
-		rampMotor.force = startForceVolume;
+		rampMotor.force = rampForce;
 		hingeJoint.motor = rampMotor;
 		// At 0.2 per second the ramp from startForce to endForce takes about 5 s.
 		t += Time.deltaTime * 0.2f;

@@ -15,9 +15,8 @@ private bool scrollActive;
 public void Update ()
 {
 // Clicks only close a scroll once the 0.5 s delay in the openers has set scrollActive.
-bool myBool = true;
 if(Input.GetMouseButtonDown(0))
-	if(scrollActive ==  myBool)
+	if(scrollActive == true)
 	{
 	CloseScroll();
 	}

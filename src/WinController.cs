@@ -35,14 +35,12 @@ public class WinController : MonoBehaviour
 		masterLight.SetActiveRecursively(true);
 		for (int i = 0; i < enemies.Length; i++)
 		{
-			GameObject enemy = enemies[i];
-			enemy.SetActiveRecursively(false);
+			enemies[i].SetActiveRecursively(false);
 		}
 		for (int j = 0; j < lights.Length; j++)
 		{
-			GameObject lightObject = lights[j];
 			// sharedMaterial changes the material asset, so every renderer that uses it brightens.
-			lightObject.renderer.sharedMaterial.SetFloat("_EmisStr", 0.8f);
+			lights[j].renderer.sharedMaterial.SetFloat("_EmisStr", 0.8f);
 		}
 	}
 }
