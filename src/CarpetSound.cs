@@ -9,20 +9,20 @@ public class CarpetSound : MonoBehaviour
 	{
 		// Tells the Player-tagged object's footsteps to switch to carpet. Leaving sets wood, not
 		// whatever surface came before.
-		GameObject gameObject = GameObject.FindWithTag("Player");
-		if (collider.tag == "Player" && (bool)gameObject)
+		GameObject player = GameObject.FindWithTag("Player");
+		if (collider.tag == "Player" && player)
 		{
-			gameObject.SendMessage("Carpet");
+			player.SendMessage("Carpet");
 			Debug.Log("carpet!!!");
 		}
 	}
 
 	public virtual void OnTriggerExit(Collider collider)
 	{
-		GameObject gameObject = GameObject.FindWithTag("Player");
-		if (collider.tag == "Player" && (bool)gameObject)
+		GameObject player = GameObject.FindWithTag("Player");
+		if (collider.tag == "Player" && player)
 		{
-			gameObject.SendMessage("Wood");
+			player.SendMessage("Wood");
 		}
 	}
 }

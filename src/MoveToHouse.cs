@@ -12,10 +12,10 @@ public class MoveToHouse : MonoBehaviour
 	{
 		// The player is moved to the house only when the persistent hasDied object is found and
 		// flagged.
-		GameObject gameObject = GameObject.Find("hasDied");
-		if (gameObject != null)
+		GameObject findHasDied = GameObject.Find("hasDied");
+		if (findHasDied != null)
 		{
-			hasDied = (HasDied)gameObject.GetComponent("HasDied");
+			hasDied = (HasDied)findHasDied.GetComponent("HasDied");
 			if (hasDied.hasDied)
 			{
 				Debug.Log("has Died!");

@@ -20,20 +20,20 @@ public class SoundTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider collider)
 	{
-		GameObject gameObject = GameObject.FindWithTag("Player");
-		if (sound == 1 && collider.tag == "Player" && (bool)gameObject)
+		GameObject player = GameObject.FindWithTag("Player");
+		if (sound == 1 && collider.tag == "Player" && player)
 		{
-			gameObject.SendMessage("Stone");
+			player.SendMessage("Stone");
 			Debug.Log("Stone!!!");
 		}
-		if (sound == 2 && collider.tag == "Player" && (bool)gameObject)
+		if (sound == 2 && collider.tag == "Player" && player)
 		{
-			gameObject.SendMessage("Wood");
+			player.SendMessage("Wood");
 			Debug.Log("Wood!!!");
 		}
-		if (sound == 3 && collider.tag == "Player" && (bool)gameObject)
+		if (sound == 3 && collider.tag == "Player" && player)
 		{
-			gameObject.SendMessage("Gravel");
+			player.SendMessage("Gravel");
 			Debug.Log("Gravel!!!");
 		}
 	}
