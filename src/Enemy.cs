@@ -7,16 +7,16 @@ public GameObject mesh;
 public bool isactive;
 public float speed = 1.0f;
 
-private Vector3 ePosition;
+private Vector3 startFacing;
 /// <summary>
 /// The blend weight; it never goes back down, even if the enemy is switched off.
 /// </summary>
-private float i; 
+private float blend; 
 
 public void Start ()
 {
-    ePosition = transform.forward;
-    ePosition.y = 0;
+    startFacing = transform.forward;
+    startFacing.y = 0;
 }
 
 public void Update () {
@@ -28,15 +28,15 @@ public void Update () {
 	if(isactive == true)
 	{
 	Vector3 target;
-	Vector3 temp;
+	Vector3 facing;
 	target = player.position - transform.position;
     target.y = 0;
-    // Lerp blends from the start facing to the player over time; i climbs 0.3 per second, so after
+    // Lerp blends from the start facing to the player over time; blend climbs 0.3 per second, so after
     // about 3.3 s it follows fully.
-    temp = Vector3.Lerp(ePosition,target,i);
-	transform.forward =  temp;
-	controller.Move(temp.normalized * Time.deltaTime * speed);
-	i = Mathf.Min (1.0f, i + Time.deltaTime * 0.3f); 
+    facing = Vector3.Lerp(startFacing,target,blend);
+	transform.forward =  facing;
+	controller.Move(facing.normalized * Time.deltaTime * speed);
+	blend = Mathf.Min (1.0f, blend + Time.deltaTime * 0.3f); 
 	}
 	
 	// Squared speed above 0.2, about 0.45 units per second, plays walk; below that, idle.
