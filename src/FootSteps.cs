@@ -1,10 +1,8 @@
 using System;
-using Boo.Lang.Runtime;
 using Boo.Lang;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class FootSteps : MonoBehaviour
