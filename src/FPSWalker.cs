@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 [RequireComponent(typeof(CharacterController))]
@@ -30,7 +28,7 @@ public class FPSWalker : MonoBehaviour
 	public virtual void Awake()
 	{
 		// The standing height is read once. Ducking halves it and letting go restores it.
-		controllerHeight = RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GetComponent(typeof(CharacterController)), "height"));
+		controllerHeight = ((CharacterController)GetComponent(typeof(CharacterController))).height;
 	}
 
 	public virtual void FixedUpdate()
@@ -40,11 +38,11 @@ public class FPSWalker : MonoBehaviour
 		{
 			// Sets ReticleType by string. ReticleChanger shows the reticle whose GetName matches
 			// it.
-			RuntimeServices.SetProperty(GetComponent("ReticleChanger"), "ReticleType", "Default");
+			((ReticleChanger)GetComponent("ReticleChanger")).ReticleType = "Default";
 		}
 		if (Input.GetKey(KeyCode.Alpha2) || Input.GetKey(KeyCode.Keypad2))
 		{
-			RuntimeServices.SetProperty(GetComponent("ReticleChanger"), "ReticleType", "Tank");
+			((ReticleChanger)GetComponent("ReticleChanger")).ReticleType = "Tank";
 		}
 		// Input steers only while grounded. In the air the last horizontal velocity carries on.
 		if (grounded)
@@ -101,11 +99,7 @@ public class FPSWalker : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.Label(new Rect(10, 10, 450, 20), "Press 1 to go to enter standard reticle and 2 to enter a secondary reticle.");
-		UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[2]
-		{
-			new Rect(10, 24, 200, 20),
-			RuntimeServices.InvokeBinaryOperator("op_Addition", "Reticle Type: ", UnityRuntimeServices.GetProperty(GetComponent("ReticleChanger"), "ReticleType"))
-		}, typeof(MonoBehaviour));
+		GUI.Label(new Rect(10, 24, 200, 20), "Reticle Type: " + ((ReticleChanger)GetComponent("ReticleChanger")).ReticleType);
 		if (GUI.Button(new Rect(10, 44, 150, 20), "Toggle Fullscreen"))
 		{
 			Screen.fullScreen = !Screen.fullScreen;

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class ReticleChanger : MonoBehaviour
@@ -19,23 +17,18 @@ public class ReticleChanger : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		object[] reticles = gameObject.GetComponents(typeof(Reticle));
-		int i = 0;
-		object reticle = null;
-		for (i = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(reticles, "length"))); i = checked(i + 1))
+		Component[] reticles = gameObject.GetComponents(typeof(Reticle));
+		for (int i = 0; i < reticles.Length; i++)
 		{
-			reticle = RuntimeServices.GetSlice(reticles, string.Empty, new object[1]
-			{
-				i
-			});
-			if (RuntimeServices.EqualityOperator(RuntimeServices.Invoke(reticle, "GetName", new object[0]), ReticleType))
+			Reticle reticle = (Reticle)reticles[i];
+			if (reticle.GetName() == ReticleType)
 			{
 				// Every Reticle is written each frame, so visibility set elsewhere is overridden.
-				RuntimeServices.SetProperty(reticle, "visible", true);
+				reticle.visible = true;
 			}
 			else
 			{
-				RuntimeServices.SetProperty(reticle, "visible", false);
+				reticle.visible = false;
 			}
 		}
 	}
